@@ -197,11 +197,11 @@ namespace Telnorel
 			this.tdRunning = Thread.CurrentThread;
 			this.b4pdir = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
 			this.cPPC = "true";
-			// A code base that starts with "file:\" has those 6 characters removed to leave a
-			// plain directory.
-			if (this.b4pdir.StartsWith("file:\\"))
+			// A code base that starts with "file:" and a separator ("file:\C:\dir" on Windows,
+			// "file:/dir" under Mono) has "file:" and a leading "\" removed to leave a plain directory.
+			if (this.b4pdir.StartsWith("file:" + Path.DirectorySeparatorChar))
 			{
-				this.b4pdir = this.b4pdir.Remove(0,6);
+				this.b4pdir = this.b4pdir.Remove(0,5).TrimStart('\\');
 				if (Environment.OSVersion.Platform != PlatformID.WinCE)
 				{
 					this.cPPC = "false";
@@ -479,7 +479,7 @@ namespace Telnorel
 			{
 				CEnhancedObject.htShemotAzamim.Add(__main_flb,"__main_flb");
 			}
-			// cPPC is "false" only when the code base path is a "file:\" path on a platform other
+			// cPPC is "false" only when the code base path is a "file:" path on a platform other
 			// than WinCE, so full screen is used on the device.
 			__main_flb.FullScreen(Boolean.Parse(cPPC.ToLower(cul)));
 			__main_phone.show();
