@@ -15,7 +15,6 @@ public class JobTests
 {
 	// b4pdir: the folder of the program's code base, not the runner's shadow copy.
 	static readonly string dir = Path.GetDirectoryName(new Uri(typeof(b4p).Assembly.CodeBase).LocalPath);
-	static readonly string ringtone = Path.Combine(dir,"ringtone.wav");
 	readonly StringWriter output = new StringWriter();
 
 	// Writes the ini files (null leaves one out) and a ringtone, then starts the program as Main does.
@@ -25,7 +24,7 @@ public class JobTests
 	{
 		Write("delay.ini",delay);
 		Write("data.ini",data);
-		File.WriteAllText(ringtone,"");
+		Write("ringtone.wav","");
 		Queue<Action<b4p>> queue = new Queue<Action<b4p>>(steps);
 		Exception failure = null;
 		Timer driver = null;
