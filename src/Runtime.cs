@@ -9,7 +9,7 @@ namespace Telnorel
 	public class CEnhancedObject
 	{
 		// Each library object of the program, with its name.
-		public Hashtable htShemotAzamim = new Hashtable();
+		public Hashtable htObjectNames = new Hashtable();
 		private b4p b4p;
 		public CEnhancedObject(b4p b4p)
 		{

@@ -147,9 +147,9 @@ namespace Telnorel
 	{
 		quitFlag = true;
 		shownForm = null;
-		if (CEnhancedObject.htShemotAzamim != null)
+		if (CEnhancedObject.htObjectNames != null)
 		{
-			CEnhancedObject.htShemotAzamim.Clear();
+			CEnhancedObject.htObjectNames.Clear();
 		}
 		foreach (DictionaryEntry dictionaryEntry in htStreams)
 		{
@@ -475,9 +475,9 @@ namespace Telnorel
 			htControls.Remove("__main_flb");
 			__main_flb = new FormLib.FormLib((Form)(object)CEnhancedObject.GetControlStringOrRef("main","phone"),this);
 			htControls.Add("__main_flb",__main_flb);
-			if (!CEnhancedObject.htShemotAzamim.Contains(__main_flb))
+			if (!CEnhancedObject.htObjectNames.Contains(__main_flb))
 			{
-				CEnhancedObject.htShemotAzamim.Add(__main_flb,"__main_flb");
+				CEnhancedObject.htObjectNames.Add(__main_flb,"__main_flb");
 			}
 			// cPPC is "false" only when the code base path is a "file:" path on a platform other
 			// than WinCE, so full screen is used on the device.
@@ -490,9 +490,9 @@ namespace Telnorel
 			htControls.Remove("__main_fmod");
 			__main_fmod = new FMOD.FMOD();
 			htControls.Add("__main_fmod",__main_fmod);
-			if (!CEnhancedObject.htShemotAzamim.Contains(__main_fmod))
+			if (!CEnhancedObject.htObjectNames.Contains(__main_fmod))
 			{
-				CEnhancedObject.htShemotAzamim.Add(__main_fmod,"__main_fmod");
+				CEnhancedObject.htObjectNames.Add(__main_fmod,"__main_fmod");
 			}
 			// If both ringtone files exist, the mp3 is played last.
 			if (System.IO.File.Exists(System.IO.Path.Combine(b4pdir,b4pdir + "/ringtone.wav")))
