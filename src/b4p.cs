@@ -117,14 +117,14 @@ namespace Telnorel
 		}
 		// Running timers are paused while the dialog is open so their ticks cannot raise more
 		// errors behind it. They resume only if the user continues.
-		ArrayList arrayList = new ArrayList();
+		ArrayList pausedTimers = new ArrayList();
 		foreach (DictionaryEntry dictionaryEntry in htControls)
 		{
 			object value = dictionaryEntry.Value;
 			if (value is Timer && ((Timer)value).Enabled)
 			{
 				((Timer)value).Enabled = false;
-				arrayList.Add(value);
+				pausedTimers.Add(value);
 			}
 		}
 		// Returns true when the program is ending. Answering No closes the main form.
@@ -137,7 +137,7 @@ namespace Telnorel
 			}
 			return true;
 		}
-		foreach (Timer timer in arrayList)
+		foreach (Timer timer in pausedTimers)
 		{
 			timer.Enabled = true;
 		}
@@ -310,9 +310,9 @@ namespace Telnorel
 	}
 	private string __main_loadini()
 	{
-		string localVar = "";
-		string localVar2 = "";
-		string localVar3 = "";
+		string number = "";
+		string contact = "";
+		string delay = "";
 		int err = 0;
 		try
 		{
@@ -321,9 +321,9 @@ namespace Telnorel
 			// open on "_main_c2", and returns without reading again.
 			if (err__main_loadini > 0)
 			{
-				localVar3 = localVars[2];
-				localVar2 = localVars[1];
-				localVar = localVars[0];
+				delay = localVars[2];
+				contact = localVars[1];
+				number = localVars[0];
 				if (err__main_loadini == 1)
 				{
 					err__main_loadini = 0;
@@ -345,10 +345,10 @@ namespace Telnorel
 				// Adding a key that is already in htStreams throws. The reader is therefore closed
 				// and removed right after the single ReadLine.
 				htStreams.Add("_main_c2",new CStreamReader(System.IO.Path.Combine(b4pdir,"delay.ini"),System.Text.Encoding.UTF8));
-				localVar3 = ((StreamReader)htStreams["_main_c2"]).ReadLine();
+				delay = ((StreamReader)htStreams["_main_c2"]).ReadLine();
 				// A null from ReadLine means the file is empty. The marker "@eof@" is stored
 				// instead, and app start then fails to parse it as a delay.
-				__main_textbox1.Text = (localVar3 == null ? "@eof@" : localVar3);
+				__main_textbox1.Text = (delay == null ? "@eof@" : delay);
 				if (htStreams.Contains("_main_c2"))
 				{
 					((IStream)htStreams["_main_c2"]).Close();
@@ -363,10 +363,10 @@ namespace Telnorel
 				}
 				// data.ini line 1 is the caller name and line 2 is the number. A missing line
 				// shows as "@eof@".
-				localVar2 = ((StreamReader)htStreams["_main_c3"]).ReadLine();
-				__main_contact.Text = (localVar2 == null ? "@eof@" : localVar2);
-				localVar = ((StreamReader)htStreams["_main_c3"]).ReadLine();
-				__main_number.Text = (localVar == null ? "@eof@" : localVar);
+				contact = ((StreamReader)htStreams["_main_c3"]).ReadLine();
+				__main_contact.Text = (contact == null ? "@eof@" : contact);
+				number = ((StreamReader)htStreams["_main_c3"]).ReadLine();
+				__main_number.Text = (number == null ? "@eof@" : number);
 				if (htStreams.Contains("_main_c3"))
 				{
 					((IStream)htStreams["_main_c3"]).Close();
@@ -382,7 +382,7 @@ namespace Telnorel
 			{
 				lastError = ex;
 				err__main_loadini = err;
-				this.localVars = new string[]{localVar,localVar2,localVar3};
+				this.localVars = new string[]{number,contact,delay};
 				return __main_loadini();
 			}
 			ShowError(ex,"__main_loadini");
