@@ -268,7 +268,7 @@ namespace Telnorel
 			__main_call();
 			// After answering, the name is left-aligned and moved to the right of the "Call Time:"
 			// line.
-			__main_flb.TextAlignment(CEnhancedObject.GetControlStringOrRef("main","Contact"),(int)(double)__main_flb.alLeft);
+			__main_flb.TextAlignment(CEnhancedObject.GetControlStringOrRef("main","Contact"),(int)__main_flb.alLeft);
 			__main_contact.Top = 70;
 			__main_contact.Left = 80;
 			return "";
@@ -296,8 +296,8 @@ namespace Telnorel
 	{
 		try
 		{
-			__main_number.Visible = Boolean.Parse("false".ToLower(cul));
-			__main_screen.Visible = Boolean.Parse("false".ToLower(cul));
+			__main_number.Visible = false;
+			__main_screen.Visible = false;
 			// This textbox only carried the delay value, which has already been used by now.
 			__main_textbox1.Text = "false";
 			return "";
@@ -393,12 +393,12 @@ namespace Telnorel
 	{
 		try
 		{
-			__main_incall.Visible = Boolean.Parse("true".ToLower(cul));
-			__main_timer1.Enabled = Boolean.Parse("true".ToLower(cul));
-			__main_label1.Visible = Boolean.Parse("true".ToLower(cul));
-			__main_minutes.Visible = Boolean.Parse("false".ToLower(cul));
-			__main_seconds.Visible = Boolean.Parse("true".ToLower(cul));
-			__main_label2.Visible = Boolean.Parse("true".ToLower(cul));
+			__main_incall.Visible = true;
+			__main_timer1.Enabled = true;
+			__main_label1.Visible = true;
+			__main_minutes.Visible = false;
+			__main_seconds.Visible = true;
+			__main_label2.Visible = true;
 			return "";
 		}
 		catch (Exception ex)
@@ -417,14 +417,14 @@ namespace Telnorel
 			var__main_s = ((var__main_s == "" ? 0 : double.Parse(var__main_s,cul)) + 1).ToString(cul);
 			if ((var__main_m == "" ? 0 : double.Parse(var__main_m,cul)) < 1)
 			{
-				__main_minutes.Visible = Boolean.Parse("false".ToLower(cul));
+				__main_minutes.Visible = false;
 			}
 			// Minutes are shown only while the count is exactly 1 ("0" and "" are excluded, and
 			// anything above 1 fails the first test). From 2 minutes on, the label keeps whatever
 			// visibility it had last.
 			if (!((var__main_m == "" ? 0 : double.Parse(var__main_m,cul)) > 1) && !LCompareEqual(var__main_m,"0"))
 			{
-				__main_minutes.Visible = Boolean.Parse("true".ToLower(cul));
+				__main_minutes.Visible = true;
 			}
 			// The minute increment must run before the seconds reset below. Otherwise the test on
 			// "60" would never match, and minutes would never advance.
@@ -464,16 +464,16 @@ namespace Telnorel
 		try
 		{
 			__main_loadini();
-			Cursor.Current = (Boolean.Parse("false".ToLower(cul)) ? Cursors.WaitCursor : Cursors.Default);
+			Cursor.Current = Cursors.Default;
 			// The first line of delay.ini is a delay in milliseconds, and the screen is only built
 			// after it. For example, "5000" waits 5 seconds. A fraction is truncated by the int
 			// cast. If delay.ini is absent, the textbox stays "" and the parse throws, so the
 			// error is reported.
 			System.Threading.Thread.Sleep((int)double.Parse(__main_textbox1.Text,cul));
-			inputPanel.Enabled = Boolean.Parse("false".ToLower(cul));
+			inputPanel.Enabled = false;
 			// The old entry is removed first, because Hashtable.Add throws on a duplicate key.
 			htControls.Remove("__main_flb");
-			__main_flb = new FormLib.FormLib((Form)(object)CEnhancedObject.GetControlStringOrRef("main","phone"),this);
+			__main_flb = new FormLib.FormLib((Form)CEnhancedObject.GetControlStringOrRef("main","phone"),this);
 			htControls.Add("__main_flb",__main_flb);
 			if (!CEnhancedObject.htObjectNames.Contains(__main_flb))
 			{
@@ -485,8 +485,8 @@ namespace Telnorel
 			__main_phone.show();
 			// Centering is applied after show(), on the controls looked up by their design names
 			// "Contact" and "Number".
-			__main_flb.TextAlignment(CEnhancedObject.GetControlStringOrRef("main","Contact"),(int)(double)__main_flb.alCenter);
-			__main_flb.TextAlignment(CEnhancedObject.GetControlStringOrRef("main","Number"),(int)(double)__main_flb.alCenter);
+			__main_flb.TextAlignment(CEnhancedObject.GetControlStringOrRef("main","Contact"),(int)__main_flb.alCenter);
+			__main_flb.TextAlignment(CEnhancedObject.GetControlStringOrRef("main","Number"),(int)__main_flb.alCenter);
 			htControls.Remove("__main_fmod");
 			__main_fmod = new FMOD.FMOD();
 			htControls.Add("__main_fmod",__main_fmod);
