@@ -526,7 +526,7 @@ namespace Telnorel
 		__main_phone = new CEnhancedForm(this);
 		__main_phone.name = "__main_phone";
 		__main_phone.Text = "Phone";
-		__main_phone.BackColor = Color.FromArgb(-2302756);
+		__main_phone.BackColor = Color.Gainsboro;
 		// The form background is painted over its full size once, in its own back colour.
 		__main_phone.graphics.FillRectangle(new SolidBrush(__main_phone.BackColor),0,0,__main_phone.Width,__main_phone.Height);
 		__main_phone.AddEvents();
@@ -538,8 +538,8 @@ namespace Telnorel
 		__main_label2.Width = 5;
 		__main_label2.Height = 25;
 		__main_label2.Text = ":";
-		__main_label2.BackColor = Color.FromArgb(-2302756);
-		__main_label2.ForeColor = Color.FromArgb(-16777216);
+		__main_label2.BackColor = Color.Gainsboro;
+		__main_label2.ForeColor = Color.Black;
 		__main_label2.Enabled = true;
 		__main_label2.Visible = false;
 		__main_label2.Font = new Font(__main_label2.Font.Name,9,__main_label2.Font.Style);
@@ -552,8 +552,8 @@ namespace Telnorel
 		__main_label1.Width = 65;
 		__main_label1.Height = 20;
 		__main_label1.Text = "Call Time:";
-		__main_label1.BackColor = Color.FromArgb(-2302756);
-		__main_label1.ForeColor = Color.FromArgb(-16777216);
+		__main_label1.BackColor = Color.Gainsboro;
+		__main_label1.ForeColor = Color.Black;
 		__main_label1.Enabled = true;
 		__main_label1.Visible = false;
 		__main_label1.Font = new Font(__main_label1.Font.Name,9,__main_label1.Font.Style);
@@ -566,8 +566,8 @@ namespace Telnorel
 		__main_minutes.Width = 18;
 		__main_minutes.Height = 25;
 		__main_minutes.Text = "00";
-		__main_minutes.BackColor = Color.FromArgb(-2302756);
-		__main_minutes.ForeColor = Color.FromArgb(-16777216);
+		__main_minutes.BackColor = Color.Gainsboro;
+		__main_minutes.ForeColor = Color.Black;
 		__main_minutes.Enabled = true;
 		__main_minutes.Visible = false;
 		__main_minutes.Font = new Font(__main_minutes.Font.Name,9,__main_minutes.Font.Style);
@@ -580,8 +580,8 @@ namespace Telnorel
 		__main_seconds.Width = 45;
 		__main_seconds.Height = 25;
 		__main_seconds.Text = "00";
-		__main_seconds.BackColor = Color.FromArgb(-2302756);
-		__main_seconds.ForeColor = Color.FromArgb(-16777216);
+		__main_seconds.BackColor = Color.Gainsboro;
+		__main_seconds.ForeColor = Color.Black;
 		__main_seconds.Enabled = true;
 		__main_seconds.Visible = false;
 		__main_seconds.Font = new Font(__main_seconds.Font.Name,9,__main_seconds.Font.Style);
@@ -602,8 +602,8 @@ namespace Telnorel
 		__main_number.Width = 245;
 		__main_number.Height = 30;
 		__main_number.Text = "(555) 555-5555";
-		__main_number.BackColor = Color.FromArgb(-2302756);
-		__main_number.ForeColor = Color.FromArgb(-16777216);
+		__main_number.BackColor = Color.Gainsboro;
+		__main_number.ForeColor = Color.Black;
 		__main_number.Enabled = true;
 		__main_number.Visible = true;
 		__main_number.Font = new Font(__main_number.Font.Name,10,__main_number.Font.Style);
@@ -616,8 +616,8 @@ namespace Telnorel
 		__main_contact.Width = 245;
 		__main_contact.Height = 25;
 		__main_contact.Text = "Home";
-		__main_contact.BackColor = Color.FromArgb(-2302756);
-		__main_contact.ForeColor = Color.FromArgb(-16777216);
+		__main_contact.BackColor = Color.Gainsboro;
+		__main_contact.ForeColor = Color.Black;
 		__main_contact.Enabled = true;
 		__main_contact.Visible = true;
 		__main_contact.Font = new Font(__main_contact.Font.Name,12,__main_contact.Font.Style);
@@ -630,8 +630,8 @@ namespace Telnorel
 		__main_textbox1.Width = 75;
 		__main_textbox1.Height = 22;
 		__main_textbox1.Text = "";
-		__main_textbox1.BackColor = Color.FromArgb(-1);
-		__main_textbox1.ForeColor = Color.FromArgb(-16777216);
+		__main_textbox1.BackColor = Color.White;
+		__main_textbox1.ForeColor = Color.Black;
 		__main_textbox1.Enabled = true;
 		__main_textbox1.Visible = false;
 		__main_textbox1.Font = new Font(__main_textbox1.Font.Name,9,__main_textbox1.Font.Style);
@@ -645,7 +645,7 @@ namespace Telnorel
 		__main_incall.Top = 0;
 		__main_incall.Width = 250;
 		__main_incall.Height = 320;
-		__main_incall.BackColor = Color.FromArgb(-657956);
+		__main_incall.BackColor = Color.Beige;
 		__main_incall.Enabled = true;
 		__main_incall.Visible = false;
 		__main_incall.MyImageMode = "cCenterImage";
@@ -660,7 +660,7 @@ namespace Telnorel
 		__main_screen.Top = 0;
 		__main_screen.Width = 250;
 		__main_screen.Height = 320;
-		__main_screen.BackColor = Color.FromArgb(-657956);
+		__main_screen.BackColor = Color.Beige;
 		__main_screen.Enabled = true;
 		__main_screen.Visible = true;
 		__main_screen.MyImageMode = "cCenterImage";
