@@ -652,7 +652,7 @@ namespace Telnorel
 		__main_incall.AddEvents();
 		__main_phone.Controls.Add(__main_incall);
 		htControls.Add("__main_incall",__main_incall);
-		// The ring screen is added last, over the in-call image with the same bounds, and is
+		// The ring screen is added last, behind the in-call image with the same bounds, and is
 		// hidden when the call is answered.
 		__main_screen = new CEnhancedImage(this);
 		__main_screen.name = "__main_screen";
